@@ -724,6 +724,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
 
     public void AddVideoEarnings()
     {
+        MoneySystem.MoneyAddRemove(VideoMoneyAmount);
     }
 
 
