@@ -49,8 +49,6 @@ namespace UnityEngine
             components.Add(component);
             return component;
         }
-
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
     }
 
     public class Component : Object
@@ -129,7 +127,6 @@ namespace UnityEngine
         public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##}, {z:0.##})");
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
 
     public enum KeyCode { Escape }
@@ -161,7 +158,7 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) =>
-            new TextAsset { name = path, text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt")) };
+            new TextAsset { text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt")) };
     }
 
     public static class Application

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -31,8 +30,7 @@ public abstract class GameTest : IDisposable
     protected static T Find<T>() where T : Component => Object.FindObjectsOfType<T>().Last();
     protected static MainMenuManager Menu => Find<MainMenuManager>();
     protected static GameManager Game => Find<GameManager>();
-    protected static string Label(string name) => GameObject.Find(name).GetComponent<Text>().text;
-    protected static Color Colour(string name) => GameObject.Find(name).GetComponent<Image>().color;
+    protected static string Money => Find<MoneySystem>().MainMoneyT1.text;
 
     /// <summary>Owns and selects only the given truck.</summary>
     protected static void Select(int truck)

@@ -16,17 +16,17 @@ public class JobTests : GameTest
         Host.Start(prefs);
         Assert.Equal(1, PlayerPrefs.GetInt("Truck1Purc"));
         Assert.Equal(1, PlayerPrefs.GetInt("Truck1isSelected"));
-        Assert.Equal("Langue", Label("LanguageT"));
-        Assert.Equal("$0", Label("MainMoneyT1"));
-        Assert.Equal("0", Label("CompletedMissionsT"));
+        Assert.Equal("Langue", Find<LanguageManager>().mainMenu.LanguageT.text);
+        Assert.Equal("$0", Money);
+        Assert.Equal("0", Menu.CompletedMissionsT.text);
         Assert.Equal(Menu.unlockSprite, Menu.Levels[0].GetComponent<Image>().sprite);
         Assert.All(Menu.Levels[1..], level => Assert.Equal(Menu.lockSprite, level.GetComponent<Image>().sprite));
 
         Tap("InstallAppButton");
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         Host.Start(prefs);
-        Assert.Equal("Langue", Label("LanguageT"));
-        Assert.Equal("$2500", Label("MainMoneyT2"));
+        Assert.Equal("Langue", Find<LanguageManager>().mainMenu.LanguageT.text);
+        Assert.Equal("$2500", Find<MoneySystem>().MainMoneyT2.text);
         Assert.Equal(1, PlayerPrefs.GetInt("Truck1isSelected"));
     }
 
@@ -34,10 +34,10 @@ public class JobTests : GameTest
     public void LanguageButtonTranslatesEveryLabel()
     {
         Tap("ClickLanguage RU");
-        Assert.Equal(Menu.SelectedLangColor, Colour("RusButton"));
-        Assert.Equal(Menu.UnSelectedLangColor, Colour("EngButton"));
-        Assert.Equal("Настройки", Label("SettingsT2"));
-        Assert.Equal("Выполненные миссии :", Label("MissionsCompletedT"));
+        Assert.Equal(Menu.SelectedLangColor, Menu.RusButton.GetComponent<Image>().color);
+        Assert.Equal(Menu.UnSelectedLangColor, Menu.EngButton.GetComponent<Image>().color);
+        Assert.Equal("Настройки", Find<LanguageManager>().mainMenu.SettingsT[1].text);
+        Assert.Equal("Выполненные миссии :", Find<LanguageManager>().mainMenu.MissionsCompletedT.text);
     }
 
     [Fact]
@@ -77,22 +77,22 @@ public class JobTests : GameTest
         Assert.True(Menu.Garage.activeSelf);
         Assert.False(Menu.Menu.activeSelf);
         Assert.True(Menu.Camera.position == Menu.CameraPositions[0].position);
-        Assert.Equal("Selected", Label("BuyButtonText"));
+        Assert.Equal("Selected", Menu.BuyButtonText.text);
 
         Tap("DirectionButtons Right");
         Assert.True(Menu.Camera.position == Menu.CameraPositions[1].position);
-        Assert.Equal("$2000", Label("PriceT"));
+        Assert.Equal("$2000", Menu.PriceT.text);
         Tap("BuySelectedButton");
-        Assert.Equal("Not enough money", Label("GarageStatus"));
+        Assert.Equal("Not enough money", Menu.GarageStatus.text);
 
         Tap("InstallAppButton");
         Tap("BuySelectedButton");
-        Assert.Equal("Purchased", Label("GarageStatus"));
-        Assert.Equal("$500", Label("MainMoneyT1"));
-        Assert.Equal("Select", Label("BuyButtonText"));
+        Assert.Equal("Purchased", Menu.GarageStatus.text);
+        Assert.Equal("$500", Money);
+        Assert.Equal("Select", Menu.BuyButtonText.text);
 
         Tap("BuySelectedButton");
-        Assert.Equal("Selected", Label("BuyButtonText"));
+        Assert.Equal("Selected", Menu.BuyButtonText.text);
         Assert.Equal(1, PlayerPrefs.GetInt("Truck2isSelected"));
         Assert.Equal(0, PlayerPrefs.GetInt("Truck1isSelected"));
 
@@ -119,9 +119,9 @@ public class JobTests : GameTest
     {
         Tap("InstallAppButton");
         Tap("InstallAppButton");
-        Assert.Equal("$2500", Label("MainMoneyT1"));
+        Assert.Equal("$2500", Money);
         Assert.Contains("open URL market://", output.ToString());
-        Assert.Equal(Color.grey, Colour("InstallApp"));
+        Assert.Equal(Color.grey, Menu.InstallApp.color);
     }
 
     [Fact]
@@ -129,11 +129,11 @@ public class JobTests : GameTest
     {
         Tap("ShareFacebookButton");
         Tap("ShareFacebookButton");
-        Assert.Equal("$" + Menu.FaceMoneyAmount, Label("MainMoneyT2"));
+        Assert.Equal("$" + Menu.FaceMoneyAmount, Find<MoneySystem>().MainMoneyT2.text);
         string opened = Assert.Single(output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries));
         Assert.StartsWith("open URL https://www.facebook.com/sharer", opened);
-        Assert.Equal(Menu.PressFace, Colour("FacebookButton1"));
-        Assert.Equal(Menu.PressI, Colour("FacebookButtonI"));
+        Assert.Equal(Menu.PressFace, Menu.FacebookButton1.color);
+        Assert.Equal(Menu.PressI, Menu.FacebookButtonI.color);
     }
 
     [Fact]
@@ -141,7 +141,7 @@ public class JobTests : GameTest
     {
         for (int i = 0; i < 7; i++) Tap("watchVideoButton");
         Assert.Contains("video ad shown", log.ToString());
-        Assert.Equal("$" + 6 * Menu.VideoMoneyAmount, Label("MainMoneyT1"));
+        Assert.Equal("$" + 6 * Menu.VideoMoneyAmount, Money);
     }
 
     [Fact]
@@ -163,7 +163,7 @@ public class JobTests : GameTest
         Assert.False(Game.Trucks[0].activeSelf);
         Assert.Same(Game.Trucks[2].transform, Game.Camera.playerCar);
         Assert.Same(Game.Trucks[2].transform, Game.HornAudioSorce.transform.parent);
-        Assert.Equal("Next", Label("NextT"));
+        Assert.Equal("Next", Find<LanguageManager>().level.NextT.text);
     }
 
     [Fact]

@@ -12,12 +12,12 @@ public class RuleTests : GameTest
             int level = 6 * (band - 1) + 1;
             PlayerPrefs.SetInt("Level" + level, 1);
             Tap("ClickLevel " + level);
-            Assert.Equal("You must buy truck " + band, Label("MissionsStatus"));
+            Assert.Equal("You must buy truck " + band, Menu.MissionsStatus.text);
             PlayerPrefs.SetInt("Truck" + band + "Purc", 1);
             Tap("ClickLevel " + level);
-            Assert.Equal("You must select truck " + band, Label("MissionsStatus"));
+            Assert.Equal("You must select truck " + band, Menu.MissionsStatus.text);
             Tap("wait 3");
-            Assert.Equal("", Label("MissionsStatus"));
+            Assert.Equal("", Menu.MissionsStatus.text);
         }
         Assert.Equal(0, Application.loadedLevel);
 
@@ -50,11 +50,11 @@ public class RuleTests : GameTest
         Menu.DirectionButtons("Right");
         Host.Run(Engine.FrameTime);
         Tap("DirectionButtons Right");
-        Assert.Equal("$2000", Label("PriceT"));
+        Assert.Equal("$2000", Menu.PriceT.text);
         Assert.True(Menu.Camera.position == Menu.CameraPositions[1].position);
 
         for (int i = 0; i < 4; i++) Tap("DirectionButtons Right");
-        Assert.Equal("$8000", Label("PriceT"));
+        Assert.Equal("$8000", Menu.PriceT.text);
         Assert.True(Menu.Camera.position == Menu.CameraPositions[4].position);
     }
 
@@ -82,11 +82,11 @@ public class RuleTests : GameTest
         Tap("InstallAppButton");
         Tap("ShareFacebookButton");
         Host.Start(prefs);
-        Assert.Equal(Color.grey, Colour("InstallApp"));
-        Assert.Equal(Menu.PressFace, Colour("FacebookButton2"));
+        Assert.Equal(Color.grey, Menu.InstallApp.color);
+        Assert.Equal(Menu.PressFace, Menu.FacebookButton2.color);
         Tap("InstallAppButton");
         Tap("ShareFacebookButton");
-        Assert.Equal("$" + (2500 + Menu.FaceMoneyAmount), Label("MainMoneyT1"));
+        Assert.Equal("$" + (2500 + Menu.FaceMoneyAmount), Money);
     }
 
     [Fact]
