@@ -121,6 +121,7 @@ public class GameManager : MonoBehaviour, IFlyMobInterstitialListener
 		if (Input.GetKeyUp (KeyCode.Escape)) {
             flyMobInterstitial.Show();
             flyMobInterstitial.Load();
+            Time.timeScale = 1;
             Application.LoadLevel("freegame");
 		}
 
@@ -134,9 +135,9 @@ public class GameManager : MonoBehaviour, IFlyMobInterstitialListener
                     flyMobInterstitial.Load();
                     HornAudioSorce.loop = true;
 					HornAudioSorce.Play ();
-					// A false lock1 means a fade is owed once the button is released.
-					lock1 = false;
 				}
+				// A false lock1 means a fade is owed once the button is released.
+				lock1 = false;
 			} else {
 				if (lock1 == false) {
 					StartCoroutine (muteHornAudio ());
@@ -203,11 +204,13 @@ public class GameManager : MonoBehaviour, IFlyMobInterstitialListener
 	IEnumerator muteHornAudio()
 	{
 		// Ten steps of 0.1 take the volume from 1 to 0 over about 0.09 s of scaled time. The last
-		// step stops the loop and restores volume 1 for the next press.
+		// step stops the loop and restores volume 1 for the next press. A press during the fade
+		// clears lock1 and ends the fade.
+		lock1 = true;
 		for (int i = 0; i < 10; i++) {
 			yield return new WaitForSeconds (0.0089f);
+			if (!lock1) yield break;
 			HornAudioSorce.volume -= 0.1f;
-			lock1 = true;
 			if (i == 9) {
 				HornAudioSorce.loop = false;
 				HornAudioSorce.Stop ();

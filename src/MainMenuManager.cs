@@ -251,9 +251,10 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
        
 
 
-        // Reset to 0 so the "Right" call below steps to truck 1 and starts its camera move; a
-        // "Left" call here would clamp to 1 without moving.
+        // Reset to 0 and stop any camera move so the "Right" call below steps to truck 1 and starts
+        // its camera move; a "Left" call here would clamp to 1 without moving.
         TruckOrder = 0;
+        CamPos2 = CamPos3 = CamPos4 = CamPos5 = prevention = false;
 
         DirectionButtons("Right");
         RefreshGarageButtons();

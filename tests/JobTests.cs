@@ -99,6 +99,16 @@ public class JobTests : GameTest
         Tap("GarageBackButton");
         Assert.True(Menu.Menu.activeSelf);
         Assert.False(Menu.Garage.activeSelf);
+
+        // Reopened while the camera still travels to truck 2: it returns to truck 1 and the arrows work.
+        Tap("GarageButton");
+        Menu.DirectionButtons("Right");
+        Host.Run(2 * Engine.FrameTime);
+        Menu.GarageBackButton();
+        Tap("GarageButton");
+        Assert.True(Menu.Camera.position == Menu.CameraPositions[0].position);
+        Tap("DirectionButtons Right");
+        Assert.True(Menu.Camera.position == Menu.CameraPositions[1].position);
     }
 
     [Fact]
@@ -151,8 +161,10 @@ public class JobTests : GameTest
         Assert.Equal("freegame", Application.loadedLevelName);
         Tap("PauseB menu");
         Enter(3, 1);
+        Tap("PauseB open");
         Tap("escape");
         Assert.Equal(31, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
