@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour, IFlyMobInterstitialListener
 	public RCCCarCamera Camera;
 	public GameObject Loading,Pause,PlayerUI;
 	public int zoneId = 0;
-	bool lock1 = true;
+	bool hornReleased = true;
 	public List<GameObject> Trucks = new List<GameObject>();
 
 	void Start()
@@ -136,10 +136,10 @@ public class GameManager : MonoBehaviour, IFlyMobInterstitialListener
                     HornAudioSorce.loop = true;
 					HornAudioSorce.Play ();
 				}
-				// A false lock1 means a fade is owed once the button is released.
-				lock1 = false;
+				// While the button is held, hornReleased is false; on release a fade is started.
+				hornReleased = false;
 			} else {
-				if (lock1 == false) {
+				if (hornReleased == false) {
 					StartCoroutine (muteHornAudio ());
 				}
 			}
@@ -205,11 +205,11 @@ public class GameManager : MonoBehaviour, IFlyMobInterstitialListener
 	{
 		// Ten steps of 0.1 take the volume from 1 to 0 over about 0.09 s of scaled time. The last
 		// step stops the loop and restores volume 1 for the next press. A press during the fade
-		// clears lock1 and ends the fade.
-		lock1 = true;
+		// clears hornReleased and ends the fade.
+		hornReleased = true;
 		for (int i = 0; i < 10; i++) {
 			yield return new WaitForSeconds (0.0089f);
-			if (!lock1) yield break;
+			if (!hornReleased) yield break;
 			HornAudioSorce.volume -= 0.1f;
 			if (i == 9) {
 				HornAudioSorce.loop = false;
