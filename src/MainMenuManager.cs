@@ -88,7 +88,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     /// </summary>
     int TruckOrder;
     // When Camera Moving you cannot move truck
-    bool prevention; 
+    bool cameraMoving; 
     // Buy button and other texts
     public Image BuyButton;
     public Text BuyButtonText, PriceT;
@@ -154,59 +154,59 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
 
         if (CamPos1)
         {
-            prevention = true;
+            cameraMoving = true;
             Camera.position = Vector3.MoveTowards(Camera.position, CameraPositions[0].position, Time.deltaTime * CameraMoveSpeed);
 
             if (Camera.position == CameraPositions[0].position)
             {
                 CamPos1 = false;
-                prevention = false;
+                cameraMoving = false;
             }
         }
 
         if (CamPos2)
         {
-            prevention = true;
+            cameraMoving = true;
             Camera.position = Vector3.MoveTowards(Camera.position, CameraPositions[1].position, Time.deltaTime * CameraMoveSpeed);
 
             if (Camera.position == CameraPositions[1].position)
             {
                 CamPos2 = false;
-                prevention = false;
+                cameraMoving = false;
             }
         }
         if (CamPos3)
         {
-            prevention = true;
+            cameraMoving = true;
             Camera.position = Vector3.MoveTowards(Camera.position, CameraPositions[2].position, Time.deltaTime * CameraMoveSpeed);
 
             if (Camera.position == CameraPositions[2].position)
             {
                 CamPos3 = false;
-                prevention = false;
+                cameraMoving = false;
             }
         }
         if (CamPos4)
         {
-            prevention = true;
+            cameraMoving = true;
             Camera.position = Vector3.MoveTowards(Camera.position, CameraPositions[3].position, Time.deltaTime * CameraMoveSpeed);
 
             if (Camera.position == CameraPositions[3].position)
             {
                 CamPos4 = false;
-                prevention = false;
+                cameraMoving = false;
             }
         }
         if (CamPos5)
         {
-            prevention = true;
+            cameraMoving = true;
             Camera.position = Vector3.MoveTowards(Camera.position, CameraPositions[4].position, Time.deltaTime * CameraMoveSpeed);
 
             if (Camera.position == CameraPositions[4].position)
             {
 
                 CamPos5 = false;
-                prevention = false;
+                cameraMoving = false;
             }
 
 
@@ -218,19 +218,19 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     {
         flyMobInterstitial.Show();
         flyMobInterstitial.Load();
-        StartCoroutine(CloseWindow("Open", Missions.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Open", Missions.GetComponent<CanvasGroup>()));
 
     }
     public void MissionsBackButton()
     {
 
-        StartCoroutine(CloseWindow("Close", Missions.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Close", Missions.GetComponent<CanvasGroup>()));
     }
     public void SettingsButton()
     {
         flyMobInterstitial.Show();
         flyMobInterstitial.Load();
-        StartCoroutine(CloseWindow("Open", Settings.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Open", Settings.GetComponent<CanvasGroup>()));
 
 
 
@@ -238,7 +238,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     public void SettingsBackButton()
     {
 
-        StartCoroutine(CloseWindow("Close", Settings.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Close", Settings.GetComponent<CanvasGroup>()));
 
 
     }
@@ -246,15 +246,15 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     {
         flyMobInterstitial.Show();
         flyMobInterstitial.Load();
-        StartCoroutine(CloseWindow("Close", Menu.GetComponent<CanvasGroup>()));
-        StartCoroutine(CloseWindow("Open", Garage.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Close", Menu.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Open", Garage.GetComponent<CanvasGroup>()));
        
 
 
         // Reset to 0 and stop any camera move so the "Right" call below steps to truck 1 and starts
         // its camera move; a "Left" call here would clamp to 1 without moving.
         TruckOrder = 0;
-        CamPos2 = CamPos3 = CamPos4 = CamPos5 = prevention = false;
+        CamPos2 = CamPos3 = CamPos4 = CamPos5 = cameraMoving = false;
 
         DirectionButtons("Right");
         RefreshGarageButtons();
@@ -310,7 +310,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
 
         flyMobInterstitial.Show();
         flyMobInterstitial.Load();
-        StartCoroutine(CloseWindow("Open", earnMoneyMenu.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Open", earnMoneyMenu.GetComponent<CanvasGroup>()));
 
 
     }
@@ -328,7 +328,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     }
     public void FreeMoneyBackButton()
     {
-        StartCoroutine(CloseWindow("Close", earnMoneyMenu.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Close", earnMoneyMenu.GetComponent<CanvasGroup>()));
     }
     #region Share Button Methods
 
@@ -435,7 +435,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     #region Garage Free Money
     public void GarageFreeMoneyButton()
     {
-        StartCoroutine(CloseWindow("Open", GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Open", GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
         flyMobInterstitial.Show();
         flyMobInterstitial.Load();
 
@@ -443,15 +443,15 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     }
     public void GarageFreeMoneyBackButton()
     {
-        StartCoroutine(CloseWindow("Close", GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Close", GarageFreeMoneyMenu.GetComponent<CanvasGroup>()));
     }
     #endregion
 
     public void GarageBackButton()
     {
         // Reopens the menu and fades the garage; the camera stays where the last move left it.
-        StartCoroutine(CloseWindow("Open", Menu.GetComponent<CanvasGroup>()));
-        StartCoroutine(CloseWindow("Close", Garage.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Open", Menu.GetComponent<CanvasGroup>()));
+        StartCoroutine(FadeWindow("Close", Garage.GetComponent<CanvasGroup>()));
 
     }
     /// <summary>
@@ -463,7 +463,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     {
         if (type == "Right")
         {
-            if (!prevention)
+            if (!cameraMoving)
             {
                 TruckOrder++;
                 if (TruckOrder > TruckCount)
@@ -501,7 +501,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
         }
         else
         {
-            if (!prevention)
+            if (!cameraMoving)
             {
 
                 TruckOrder--;
@@ -894,7 +894,7 @@ public class MainMenuManager : MonoBehaviour, IFlyMobInterstitialListener
     /// "Close" fades out over 20 steps of 0.05 and deactivates once alpha reaches 0; any other type
     /// activates the group at alpha 0 and fades it in over 20 steps.
     /// </summary>
-    IEnumerator CloseWindow(string type, CanvasGroup canvasGroup)
+    IEnumerator FadeWindow(string type, CanvasGroup canvasGroup)
     {
 
 
