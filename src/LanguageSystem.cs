@@ -1,18 +1,18 @@
  using UnityEngine;
  using System.Collections.Generic;
  using System;
+ using System.Text.RegularExpressions;
  
  public class LanguageSystem : MonoBehaviour {
  
 	private List <string> Languages = new List<string>();
 	private List <string> Lines = new List<string>();
-	private List <int> Ranking = new List<int>();
+	private List <int> LanguageStarts = new List<int>();
   	private string LangSystemPath ="LanguageSystem";
   
-  	private string[] LinesS;
-  	private int d1,d2;
+  	private int blockStart,blockEnd;
   	private string NewWord;
- 	private string availableLang;
+ 	private string selectedLang;
  	private static int WordCount=34; 
  
  
@@ -20,25 +20,23 @@
   {
    
    TextAsset textAsset = (TextAsset)Resources.Load(LangSystemPath);
-   LinesS = textAsset.text.Split('\n');
-   foreach (string s in LinesS)
+   foreach (string s in textAsset.text.Split('\n'))
    {
-    Lines.Add(s.ToString());
+    Lines.Add(s);
    }
    
    
-   String input = textAsset.text;
    // Matches two or three characters between angle brackets. Tag order in the file gives each
    // language its index.
    String pattern = "<..?.>";
-   System.Text.RegularExpressions.Regex myReg = new System.Text.RegularExpressions.Regex(pattern);
-   System.Text.RegularExpressions.MatchCollection mc= myReg.Matches(input);
-   foreach (System.Text.RegularExpressions.Match ma in mc)
+   Regex tagRegex = new Regex(pattern);
+   MatchCollection matches = tagRegex.Matches(textAsset.text);
+   foreach (Match match in matches)
    {
-    string ii = ma.Value;
-    ii =ii.Replace("<",string.Empty);
-    ii =ii.Replace(">",string.Empty);
-    Languages.Add(ii.ToString());
+    string tag = match.Value;
+    tag =tag.Replace("<",string.Empty);
+    tag =tag.Replace(">",string.Empty);
+    Languages.Add(tag);
    }
    
    
@@ -49,7 +47,7 @@
    {
         if (item.Contains("<"+ Languages[l] + ">"))
    {
-    Ranking.Add(Lines.IndexOf(item));
+    LanguageStarts.Add(Lines.IndexOf(item));
    }
    
    }
@@ -69,20 +67,20 @@
   void Init()
   {
  
-    // If the saved language matches no tag, d1 and d2 keep their old values. At start both are 0,
-    // no line qualifies, and takeData returns the last word found, or null.
-    availableLang = PlayerPrefs.GetString("selectedLang");
+    // If the saved language matches no tag, blockStart and blockEnd keep their old values. At start
+    // both are 0, no line qualifies, and takeData returns the last word found, or null.
+    selectedLang = PlayerPrefs.GetString("selectedLang");
    
    foreach (String l in Languages)
    {
-    if(l==availableLang)
+    if(l==selectedLang)
     {
      
      
-     // Each language block spans WordCount+2 = 36 lines. For index 1, d1 = 36 and d2 = 71, and
-     // only lines strictly between them are read.
-     d1 = Languages.IndexOf(l)*(WordCount+2);
-     d2 = d1+(WordCount + 1);
+     // Each language block spans WordCount+2 = 36 lines. For index 1, blockStart = 36 and
+     // blockEnd = 71, and only lines strictly between them are read.
+     blockStart = Languages.IndexOf(l)*(WordCount+2);
+     blockEnd = blockStart+(WordCount + 1);
     }   
    } 
   
@@ -120,12 +118,10 @@
     if (item.Contains("["+value+"]"))
     {
      int LineNo = Lines.IndexOf(item);
-    if(LineNo > d1 && LineNo < d2)
+    if(LineNo > blockStart && LineNo < blockEnd)
     {
-     string y = Lines[LineNo];
      // The word is the text between the first and last double quote on the line.
-     string y2 = y.Substring(y.IndexOf("\"") + 1,y.LastIndexOf("\"")-y.IndexOf("\"")-1);
-     NewWord = y2;
+     NewWord = item.Substring(item.IndexOf("\"") + 1,item.LastIndexOf("\"")-item.IndexOf("\"")-1);
     }
   }
   
