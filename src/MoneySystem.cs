@@ -25,9 +25,7 @@ public class MoneySystem : MonoBehaviour {
 	    /// </summary>
 	    public static void MoneyAddRemove(int Amount)
 	    {
-	        int Money = PlayerPrefs.GetInt("MainMoney");
-	        MainMoney = Money;
-	        MainMoney += Amount;
+	        MainMoney = PlayerPrefs.GetInt("MainMoney") + Amount;
 	        PlayerPrefs.SetInt("MainMoney", MainMoney);
 	        if (Application.loadedLevel == 0)
 	        {
