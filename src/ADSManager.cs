@@ -12,9 +12,8 @@ public class ADSManager : MonoBehaviour {
 	{
 		DontDestroyOnLoad(transform.gameObject);
 		if (Application.loadedLevel == 0) {
-			CreateNewVideo ();
+			InitializeAds ();
 		}
-		DontDestroyOnLoad(transform.gameObject);
 	}
 
 	/// <summary>
@@ -23,11 +22,11 @@ public class ADSManager : MonoBehaviour {
 	public void OnLevelWasLoaded(int level)
 	{
 		if (Application.loadedLevel == 0) {
-			CreateNewVideo ();
+			InitializeAds ();
 		} 
 	}
 
-	void CreateNewVideo()
+	void InitializeAds()
 	{
 		Debug.Log ("ww");
 		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
@@ -49,7 +48,7 @@ public class ADSManager : MonoBehaviour {
 				Advertisement.Show ();
 				MMM.AddVideoEarnings ();
 
-				CreateNewVideo ();
+				InitializeAds ();
 				Debug.Log ("c");
 				wantVideo = false;
 			}
